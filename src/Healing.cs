@@ -1,0 +1,54 @@
+[System.Serializable]
+public class Healing : UnityEngine.MonoBehaviour {
+    public UnityEngine.GameObject PlS;
+    public int speed;
+    public UnityEngine.GameObject targetted;
+    public UnityEngine.GameObject targetter;
+    public Healing() {
+    }
+    [UnityEngine.RPC]
+    public virtual void Start() {
+        StartCoroutine("Do");
+    }
+    [UnityEngine.RPC]
+    public virtual void Update() {
+        if (PlS != null) {
+            // Heals 0 to 9 HP, since the int max is exclusive; nothing limits the total to a
+            // maximum.
+            int x = UnityEngine.Random.Range(0, 10);
+            PlS.GetComponent<Player>().HP = PlS.GetComponent<Player>().HP + x;
+            // This is created on the network, unlike the local-only damage numbers, so all peers
+            // see the heal amount.
+            targetted = ((UnityEngine.GameObject) UnityEngine.Network.Instantiate(targetter, new UnityEngine.Vector3(UnityEngine.Random.Range(PlS.transform.position.x + 6, PlS.transform.position.x - 6), PlS.transform.position.y + 8, ((float) (-3))), UnityEngine.Quaternion.identity, 0));
+            ((UnityEngine.TextMesh) targetted.GetComponent(typeof(UnityEngine.TextMesh))).text = "+" + x;
+            ((UnityEngine.TextMesh) targetted.GetComponent(typeof(UnityEngine.TextMesh))).fontSize = 45;
+            UnityEngine.Network.Destroy(((UnityEngine.Component) this).gameObject);
+            UnityEngine.Object.Destroy(((UnityEngine.Component) this).gameObject);
+        }
+    }
+    [UnityEngine.RPC]
+    public virtual System.Collections.IEnumerator Do() {
+        yield return new UnityEngine.WaitForSeconds(0.1f);
+        UnityEngine.Vector3 vel = UnityEngine.Random.insideUnitSphere * speed;
+        vel.y = 0;
+        UnityEngine.GameObject[] gos = ((UnityEngine.GameObject[]) (null));
+        gos = UnityEngine.GameObject.FindGameObjectsWithTag("Player");
+        float distance = float.PositiveInfinity;
+        UnityEngine.Vector3 position = ((UnityEngine.Component) this).transform.position;
+        int x = 0;
+        UnityEngine.GameObject[] y = gos;
+        int @as = ((System.Array) y).Length;
+        while (x < @as) {
+            UnityEngine.Vector3 diff = y[x].transform.position - position;
+            float curDistance = diff.sqrMagnitude;
+            if (!(curDistance >= distance)) {
+                PlS = y[x];
+                distance = curDistance;
+            }
+            x++;
+        }
+        yield return StartCoroutine("Do");
+    }
+    public virtual void Main() {
+    }
+}
