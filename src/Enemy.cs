@@ -185,7 +185,7 @@ public class Enemy : UnityEngine.MonoBehaviour {
                     targetted = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(targetter, new UnityEngine.Vector3(UnityEngine.Random.Range(PlS.transform.position.x + 6, PlS.transform.position.x - 6), PlS.transform.position.y + 8, ((float) (-3))), UnityEngine.Quaternion.identity));
                     ((UnityEngine.TextMesh) targetted.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + y;
                     // Only the top roll, DMG+1, is shown in the larger font as a strong hit.
-                    if (y > DMG + 1) ((UnityEngine.TextMesh) targetted.GetComponent(typeof(UnityEngine.TextMesh))).fontSize = 45;
+                    if (y == DMG + 1) ((UnityEngine.TextMesh) targetted.GetComponent(typeof(UnityEngine.TextMesh))).fontSize = 45;
                     if (boss) spawnMinion();
                 }
             } else {

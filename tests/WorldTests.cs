@@ -99,6 +99,13 @@ public class WorldTests : Play
 		hp = P.HP;
 		Assert.InRange(Until(() => P.HP < hp), goblin.CD - 1, 300);
 
+		// Only the top roll, DMG+1, is drawn large.
+		(P.HP, goblin.CD) = (10000, 1);
+		var seen = new HashSet<TextMesh>();
+		for (int i = 0; i < 300; i++, Engine.Frame())
+			seen.UnionWith(Numbers);
+		Assert.Contains(seen, t => t.text == "" + (goblin.DMG + 1));
+		Assert.All(seen, t => Assert.Equal(t.text == "" + (goblin.DMG + 1), t.fontSize == 45));
 	}
 
 	static int Until(System.Func<bool> done)
