@@ -141,11 +141,12 @@ public class PlayerTests : Play
 	public void HealerClickOnAPlayerSpawnsAHealCircle()
 	{
 		Start(3);
-		P.HP = 50;
+		(P.HP, Random.seed) = (50, 1);
 		Click(0, P.transform.position);
 		Assert.Equal((49, 74), (P.MP, P.attackTimer));
 		Assert.Contains(Engine.log, l => l.StartsWith("network: spawned healcircle(Clone)"));
 		Frames(7);
+		Assert.InRange(P.HP, 51, 59);
 		Assert.Equal(("+" + (P.HP - 50), 45), (Numbers.Single().text, Numbers.Single().fontSize));
 		Assert.DoesNotContain(Engine.objects, o => o.name == "healcircle(Clone)");
 		Click(0, P.transform.position);

@@ -74,8 +74,11 @@ public class WorldTests : Play
 	public void EnemyTargetsTheNearestPlayer()
 	{
 		Start(players: 3);
-		var goblin = Scene.Place(Scene.goblin, 200, 0).GetComponent<Enemy>();
+		var goblin = Scene.Place(Scene.goblin, -200, 0).GetComponent<Enemy>();
 		Frames(101);
+		Assert.Equal(GameObject.FindGameObjectsWithTag("Player")[0], goblin.PlS);
+		goblin.transform.position = new Vector3(200, 0, 0);
+		Frames(100);
 		Assert.Equal(GameObject.FindGameObjectsWithTag("Player")[2], goblin.PlS);
 	}
 
