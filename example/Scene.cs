@@ -9,7 +9,7 @@ public static class Scene
 {
 	/// <summary>The first player, the one that is mine.</summary>
 	public static GameObject player;
-	public static GameObject goblin, darkknight, boss, chest, door, ground, finish;
+	public static GameObject goblin, boss, chest, door, ground, finish;
 
 	static readonly string[] itemNames = { "Potion", "Potion2", "Shortsword", "Broadsword", "Sharpsword", "MStaff", "Battleaxe", "GStaff", "Machete", "Mjolner", "BSword", "SpeedBoots", "SpeedBoots2" };
 
@@ -36,7 +36,7 @@ public static class Scene
 		goblin = Engine.Asset(Enemy("Goblin", 10, 3, 10, 60, 8, targetter, items[0]));
 		for (int i = 0; i < 15; i++)
 			Place(goblin, 120 + 100 * (i / 3), 10 * (i % 3) - 10).GetComponent<Enemy>().prefab = items[i % items.Length];
-		darkknight = Place(Engine.Asset(Enemy("Darkknight", 40, 6, 12, 80, 8, targetter, items[10])), -100, -300);
+		Place(Engine.Asset(Enemy("Darkknight", 40, 6, 12, 80, 8, targetter, items[10])), -100, -300);
 		var b = Engine.Asset(Enemy("Boss", 150, 10, 8, 100, 16, targetter, items[9]));
 		b.tag = "Boss_1";
 		b.GetComponent<Enemy>().boss = true;
