@@ -39,9 +39,8 @@ public static class Scene
 		Place(Engine.Asset(Enemy("Darkknight", 40, 6, 12, 80, 8, targetter, items[10])), -100, -300);
 		var b = Engine.Asset(Enemy("Boss", 150, 10, 8, 100, 16, targetter, items[9]));
 		b.tag = "Boss_1";
-		b.GetComponent<Enemy>().boss = true;
-		b.GetComponent<Enemy>().size = 2;
-		b.GetComponent<Enemy>().minion = goblin;
+		var e = b.GetComponent<Enemy>();
+		(e.boss, e.size, e.minion) = (true, 2, goblin);
 		boss = Place(b, -208, -606);
 
 		(door = Thing("Door", "Untagged", 0, -60, 40)).collider.size = new Vector3(40, 6, 1);

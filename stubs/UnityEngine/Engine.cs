@@ -80,6 +80,13 @@ namespace UnityEngine
 
 		static MonoBehaviour[] Behaviours() => objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 
+		static void SendToStarted(string message)
+		{
+			foreach (var b in Behaviours())
+				if (b.enabled && b.started)
+					Call(b, message);
+		}
+
 		/// <summary>One frame: collisions, mouse, Start, Update, coroutines, LateUpdate, OnGUI, then removals.</summary>
 		public static void Frame()
 		{
@@ -96,18 +103,12 @@ namespace UnityEngine
 					if (Call(b, "Start") is IEnumerator routine)
 						b.StartCoroutine(routine);
 				}
-			foreach (var b in Behaviours())
-				if (b.enabled && b.started)
-					Call(b, "Update");
+			SendToStarted("Update");
 			foreach (var c in coroutines.ToArray())
 				if (!c.done && c.Ready)
 					c.Step();
-			foreach (var b in Behaviours())
-				if (b.enabled && b.started)
-					Call(b, "LateUpdate");
-			foreach (var b in Behaviours())
-				if (b.enabled && b.started)
-					Call(b, "OnGUI");
+			SendToStarted("LateUpdate");
+			SendToStarted("OnGUI");
 			foreach (var o in doomed)
 			{
 				o.destroyed = true;
