@@ -336,8 +336,9 @@ public class Enemy : UnityEngine.MonoBehaviour {
         if (attackTimer >= 0) attackTimer = (int) (attackTimer - UnityEngine.Time.deltaTime);
         if (attackTimer <= 0) attackTimer = 0;
         // Rewards go to the current target PlS, so whoever this enemy targeted last receives the
-        // gold and scrap, not necessarily the player who landed the killing blow.
-        if (HP <= 0) {
+        // gold and scrap, not necessarily the player who landed the killing blow. Killed before
+        // Do has chosen a target, the enemy waits for one.
+        if (HP <= 0 && PlS != null) {
             if (boss) {
                 PlS.GetComponent<Player>().gold = PlS.GetComponent<Player>().gold + 25;
                 PlS.GetComponent<Player>().scrap = PlS.GetComponent<Player>().scrap + 5;

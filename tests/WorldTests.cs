@@ -171,6 +171,17 @@ public class WorldTests : Play
 		(boss.PlS, boss.HP) = (Scene.player, 0);
 		Frames(1);
 		Assert.Equal((125, scrap + 5), (P.gold, P.scrap));
+
+		// Killed before it has chosen a target, it waits for one, then rewards it and goes.
+		Start();
+		var early = Near(Scene.goblin, 10, 0).GetComponent<Enemy>();
+		early.HP = 1;
+		Frames(1);
+		Click(0, early.transform.position);
+		Frames(100);
+		Assert.True(early == null);
+		Assert.Equal(5, P.gold);
+		Assert.DoesNotContain(Engine.log, l => l.StartsWith("error in"));
 	}
 
 	[Fact]
