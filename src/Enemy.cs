@@ -384,7 +384,7 @@ public class Enemy : UnityEngine.MonoBehaviour {
             }
             x++;
         }
-        yield return StartCoroutine("Do");
+        StartCoroutine("Do");
     }
     [UnityEngine.RPC]
     public virtual void attacked(int damaged) {
