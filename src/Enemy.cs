@@ -28,24 +28,14 @@ public class Enemy : UnityEngine.MonoBehaviour {
     }
     [UnityEngine.RPC]
     public virtual System.Collections.IEnumerator Start() {
-        int bz;
-        int x = (bz = size);
-        UnityEngine.Vector3 ca;
-        UnityEngine.Vector3 y = (ca = ((UnityEngine.Component) this).transform.localScale);
-        float cb;
-        y.x = (cb = x);
-        UnityEngine.Vector3 cc;
-        ((UnityEngine.Component) this).transform.localScale = (cc = y);
-        int cd;
-        int @as = (cd = size);
-        UnityEngine.Vector3 ce;
-        UnityEngine.Vector3 by = (ce = ((UnityEngine.Component) this).transform.localScale);
-        float cf;
-        by.y = (cf = @as);
-        UnityEngine.Vector3 cg;
-        ((UnityEngine.Component) this).transform.localScale = (cg = by);
+        UnityEngine.Vector3 scale = transform.localScale;
+        scale.x = size;
+        transform.localScale = scale;
+        scale = transform.localScale;
+        scale.y = size;
+        transform.localScale = scale;
         // The player count is stored in gos and read again later for loot and minion rules.
-        gos = ((System.Array) UnityEngine.GameObject.FindGameObjectsWithTag("Player")).Length;
+        gos = UnityEngine.GameObject.FindGameObjectsWithTag("Player").Length;
         if (!boss) {
             // Bosses are left unscaled. Others get +1 damage with two or more players, and HP ×1.5
             // at exactly three or ×2 at exactly four; a count of five gets only the damage bump.
@@ -64,8 +54,7 @@ public class Enemy : UnityEngine.MonoBehaviour {
     }
     [UnityEngine.RPC]
     public virtual void Update() {
-        float x;
-        int y, @as, by;
+        int by;
         UnityEngine.Vector3 bz;
         int ca;
         UnityEngine.Vector3 cb;
@@ -115,13 +104,13 @@ public class Enemy : UnityEngine.MonoBehaviour {
         UnityEngine.Vector3 dt;
         // With no target chosen yet, the enemy only wanders toward randomWalk.
         if (PlS != null) {
-            x = UnityEngine.Vector3.Distance(((UnityEngine.Component) this).transform.position, PlS.transform.position);
+            float distance = UnityEngine.Vector3.Distance(transform.position, PlS.transform.position);
             // It chases a visible player within 50 units, or within 80 once it has been hurt. An
             // invisible player is always ignored, and the enemy wanders instead.
-            if (!(x > 50) && !PlS.GetComponent<Player>().invisible || HP < maxHP && !(x > 80) && !PlS.GetComponent<Player>().invisible) if (attackTimer <= 0) {
+            if (!(distance > 50) && !PlS.GetComponent<Player>().invisible || HP < maxHP && !(distance > 80) && !PlS.GetComponent<Player>().invisible) if (attackTimer <= 0) {
                 // Outside minRange it moves toward the player. The facing flip uses a 2-unit dead
                 // zone so the sprite does not flicker while roughly aligned.
-                if (!(x < minRange)) {
+                if (!(distance < minRange)) {
                     if (!(((UnityEngine.Component) this).transform.position.x <= PlS.transform.position.x + 2)) {
                         by = -size;
                         bz = ((UnityEngine.Component) this).transform.localScale;
@@ -171,21 +160,21 @@ public class Enemy : UnityEngine.MonoBehaviour {
                     }
                 } else if (attackTimer <= 0) {
                     // The int Range max is exclusive, so damage is DMG-1, DMG or DMG+1.
-                    y = UnityEngine.Random.Range(DMG - 1, DMG + 2);
+                    int dmg = UnityEngine.Random.Range(DMG - 1, DMG + 2);
                     // Players with clas 1 take half damage, using integer division, so a hit of 3
                     // deals 1.
-                    if (PlS.GetComponent<Player>().clas == 1) PlS.GetComponent<Player>().HP = PlS.GetComponent<Player>().HP - y / 2; else PlS.GetComponent<Player>().HP = PlS.GetComponent<Player>().HP - y;
+                    if (PlS.GetComponent<Player>().clas == 1) PlS.GetComponent<Player>().HP = PlS.GetComponent<Player>().HP - dmg / 2; else PlS.GetComponent<Player>().HP = PlS.GetComponent<Player>().HP - dmg;
                     // attackTimer is an int, so the cooldown below is measured in whole seconds
                     // only if deltaTime has a usable effect; see the countdown note.
                     attackTimer = CD;
-                    UnityEngine.AudioSource.PlayClipAtPoint(Jab, ((UnityEngine.Component) this).transform.position);
+                    UnityEngine.AudioSource.PlayClipAtPoint(Jab, transform.position);
                     // The min and max arguments are reversed here; Range still returns a value
                     // between them, so the number appears within 6 units either side of the player
                     // and 8 above.
-                    targetted = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(targetter, new UnityEngine.Vector3(UnityEngine.Random.Range(PlS.transform.position.x + 6, PlS.transform.position.x - 6), PlS.transform.position.y + 8, ((float) (-3))), UnityEngine.Quaternion.identity));
-                    ((UnityEngine.TextMesh) targetted.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + y;
+                    targetted = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(targetter, new UnityEngine.Vector3(UnityEngine.Random.Range(PlS.transform.position.x + 6, PlS.transform.position.x - 6), PlS.transform.position.y + 8, -3), UnityEngine.Quaternion.identity));
+                    targetted.GetComponent<UnityEngine.TextMesh>().text = string.Empty + dmg;
                     // Only the top roll, DMG+1, is shown in the larger font as a strong hit.
-                    if (y == DMG + 1) ((UnityEngine.TextMesh) targetted.GetComponent(typeof(UnityEngine.TextMesh))).fontSize = 45;
+                    if (dmg == DMG + 1) targetted.GetComponent<UnityEngine.TextMesh>().fontSize = 45;
                     if (boss) spawnMinion();
                 }
             } else {
@@ -346,40 +335,37 @@ public class Enemy : UnityEngine.MonoBehaviour {
                 PlS.GetComponent<Player>().gold = PlS.GetComponent<Player>().gold + 5;
                 if (UnityEngine.Random.Range(0, 100) < 80) {
                     // Scrap is 1 to 6, since the int max is exclusive, given 80% of the time.
-                    @as = UnityEngine.Random.Range(1, 7);
-                    PlS.GetComponent<Player>().scrap = PlS.GetComponent<Player>().scrap + @as;
+                    int scrap = UnityEngine.Random.Range(1, 7);
+                    PlS.GetComponent<Player>().scrap = PlS.GetComponent<Player>().scrap + scrap;
                 }
             }
             // With three or more players, the loot chance doubles from 20% to 40%.
             if (gos >= 3) {
-                if (UnityEngine.Random.Range(0, 100) < 40) drop = ((UnityEngine.GameObject) UnityEngine.Network.Instantiate(prefab, new UnityEngine.Vector3(((UnityEngine.Component) this).transform.position.x, ((UnityEngine.Component) this).transform.position.y, ((float) (0))), UnityEngine.Quaternion.identity, 0));
-            } else if (UnityEngine.Random.Range(0, 100) < 20) drop = ((UnityEngine.GameObject) UnityEngine.Network.Instantiate(prefab, new UnityEngine.Vector3(((UnityEngine.Component) this).transform.position.x, ((UnityEngine.Component) this).transform.position.y, ((float) (0))), UnityEngine.Quaternion.identity, 0));
-            UnityEngine.AudioSource.PlayClipAtPoint(Death, ((UnityEngine.Component) this).transform.position);
+                if (UnityEngine.Random.Range(0, 100) < 40) drop = ((UnityEngine.GameObject) UnityEngine.Network.Instantiate(prefab, new UnityEngine.Vector3(transform.position.x, transform.position.y, 0), UnityEngine.Quaternion.identity, 0));
+            } else if (UnityEngine.Random.Range(0, 100) < 20) drop = ((UnityEngine.GameObject) UnityEngine.Network.Instantiate(prefab, new UnityEngine.Vector3(transform.position.x, transform.position.y, 0), UnityEngine.Quaternion.identity, 0));
+            UnityEngine.AudioSource.PlayClipAtPoint(Death, transform.position);
             // Removes the enemy on the network, then the local copy.
-            UnityEngine.Network.Destroy(((UnityEngine.Component) this).gameObject);
-            UnityEngine.Object.Destroy(((UnityEngine.Component) this).gameObject);
+            UnityEngine.Network.Destroy(gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
     [UnityEngine.RPC]
     public virtual System.Collections.IEnumerator Do() {
         yield return new UnityEngine.WaitForSeconds(2);
-        randomWalk = new UnityEngine.Vector3(UnityEngine.Random.Range(((UnityEngine.Component) this).transform.position.x - 25, ((UnityEngine.Component) this).transform.position.x + 25), UnityEngine.Random.Range(((UnityEngine.Component) this).transform.position.y - 15, ((UnityEngine.Component) this).transform.position.y + 15), ((float) (0)));
+        randomWalk = new UnityEngine.Vector3(UnityEngine.Random.Range(transform.position.x - 25, transform.position.x + 25), UnityEngine.Random.Range(transform.position.y - 15, transform.position.y + 15), 0);
         UnityEngine.Vector3 vel = UnityEngine.Random.insideUnitSphere * speed;
         vel.y = 0;
-        UnityEngine.GameObject[] gos = ((UnityEngine.GameObject[]) (null));
-        gos = UnityEngine.GameObject.FindGameObjectsWithTag("Player");
+        UnityEngine.GameObject[] gos = UnityEngine.GameObject.FindGameObjectsWithTag("Player");
         float distance = float.PositiveInfinity;
-        UnityEngine.Vector3 position = ((UnityEngine.Component) this).transform.position;
+        UnityEngine.Vector3 position = transform.position;
         int x = 0;
-        UnityEngine.GameObject[] y = gos;
-        int @as = ((System.Array) y).Length;
-        while (x < @as) {
-            UnityEngine.Vector3 diff = y[x].transform.position - position;
+        while (x < gos.Length) {
+            UnityEngine.Vector3 diff = gos[x].transform.position - position;
             float curDistance = diff.sqrMagnitude;
             // Comparing squared distances avoids a square root; the order is the same, and the
             // first player wins on a tie.
             if (!(curDistance >= distance)) {
-                PlS = y[x];
+                PlS = gos[x];
                 distance = curDistance;
             }
             x++;
@@ -393,8 +379,6 @@ public class Enemy : UnityEngine.MonoBehaviour {
     public virtual void spawnMinion() {
         // Called on each boss hit: there is a 5% chance to spawn a minion, only with three or more
         // players.
-        if (UnityEngine.Random.Range(0, 100) < 5 && gos >= 3) UnityEngine.Network.Instantiate(minion, ((UnityEngine.Component) this).transform.position, ((UnityEngine.Component) this).transform.rotation, 0);
-    }
-    public virtual void Main() {
+        if (UnityEngine.Random.Range(0, 100) < 5 && gos >= 3) UnityEngine.Network.Instantiate(minion, transform.position, transform.rotation, 0);
     }
 }
