@@ -279,7 +279,7 @@ public class Player : MonoBehaviour
 	/// Once writing is false the loop keeps running but skips both the append and the wait, so the
 	/// rest of the text is dropped at once.
 	/// </summary>
-	public System.Collections.IEnumerator TypeText ()
+	public IEnumerator TypeText ()
 	{
 		foreach (object letter in ((string)word).ToCharArray()) {
 			if (writing)
@@ -513,14 +513,14 @@ public class Player : MonoBehaviour
 							if (DMG >= 5)
 								dmg = Random.Range(DMG - 2, DMG + 3) + (DMG/2);
 							else
-								dmg = Random.Range(1, DMG + 3) + (2);
+								dmg = Random.Range(1, DMG + 3) + 2;
 						}
 						else
 						{
 							if (DMG >= 5)
-								dmg = UnityEngine.Random.Range(DMG - 2, DMG + 3);
+								dmg = Random.Range(DMG - 2, DMG + 3);
 							else
-								dmg = UnityEngine.Random.Range(1, DMG + 3);
+								dmg = Random.Range(1, DMG + 3);
 						}
 						
 						// Class 1 spends 2 MP per hit to register itself on the enemy as PlS. With
